@@ -1,0 +1,115 @@
+using System;
+namespace LiveHelp
+{
+    class ServiceConsumer
+    {
+        public string CreateTempAccount(string UserName, string UserPass, string AccessKey, string SRCKey)
+        {
+            string strMethodInfo = string.Empty;
+            String serviceDescriptionUrl = "http://services.example/LiveHelpMidService/LHService.asmx";
+
+            // Build a File DownloadRequest for the WSDL
+            System.Uri uri = new System.Uri(serviceDescriptionUrl + "?WSDL");
+            System.Net.WebRequest webRequest = System.Net.WebRequest.Create(uri);
+
+            //Download the WSDL
+            System.IO.Stream stream = webRequest.GetResponse().GetResponseStream();
+
+            // Create a service description importer
+            System.Web.Services.Description.ServiceDescription sd = System.Web.Services.Description.ServiceDescription.Read(stream);
+            String serviceName = sd.Services[0].Name;
+            System.Web.Services.Description.ServiceDescriptionImporter serviceDescriptionImporter = new System.Web.Services.Description.ServiceDescriptionImporter();
+            serviceDescriptionImporter.AddServiceDescription(sd, string.Empty, string.Empty);
+            serviceDescriptionImporter.ProtocolName = "Soap";
+
+            serviceDescriptionImporter.CodeGenerationOptions = System.Xml.Serialization.CodeGenerationOptions.GenerateProperties;
+            System.CodeDom.CodeNamespace codeNamespace = new System.CodeDom.CodeNamespace();
+            System.CodeDom.CodeCompileUnit codeCompileUnit = new System.CodeDom.CodeCompileUnit();
+            codeCompileUnit.Namespaces.Add(codeNamespace);
+            System.Web.Services.Description.ServiceDescriptionImportWarnings importWarnings = serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
+
+            if ((int)importWarnings == 0)
+            {
+                System.IO.StringWriter sw = new System.IO.StringWriter(System.Globalization.CultureInfo.CurrentCulture);
+                Microsoft.CSharp.CSharpCodeProvider CSprovider = new Microsoft.CSharp.CSharpCodeProvider();
+                CSprovider.GenerateCodeFromNamespace(codeNamespace, sw, new System.CodeDom.Compiler.CodeGeneratorOptions());
+                string[] assemblyReferences = new string[2] { "System.Web.Services.dll", "System.Xml.dll" };
+                System.CodeDom.Compiler.CompilerParameters param = new System.CodeDom.Compiler.CompilerParameters(assemblyReferences);
+                param.GenerateExecutable = false;
+                param.GenerateInMemory = true;
+                param.TreatWarningsAsErrors = false;
+                param.WarningLevel = 4;
+                System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(new System.CodeDom.Compiler.TempFileCollection());
+                results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
+                System.Reflection.Assembly assembly = results.CompiledAssembly;
+                Type service = assembly.GetType(serviceName);
+                System.Reflection.MethodInfo[] methodInfo = service.GetMethods();
+                foreach (System.Reflection.MethodInfo aMethodInfo in methodInfo)
+                {
+                    if (aMethodInfo.Name == "CreateTempAccount")
+                    {
+                        object[] args = new object[] { UserName , UserPass , AccessKey , SRCKey };
+                        Type type = service.GetType();
+                        strMethodInfo = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
+                        break;
+                    }
+                }
+            }
+            return strMethodInfo;
+        }
+        public string CheckIsPermanentAccount(string AccountId)
+        {
+            string strMethodInfo = string.Empty;
+            String serviceDescriptionUrl = "http://services.example/LiveHelpMidService/LHService.asmx";
+
+            // Build a File DownloadRequest for the WSDL
+            System.Uri uri = new System.Uri(serviceDescriptionUrl + "?WSDL");
+            System.Net.WebRequest webRequest = System.Net.WebRequest.Create(uri);
+
+            //Download the WSDL
+            System.IO.Stream stream = webRequest.GetResponse().GetResponseStream();
+
+            // Create a service description importer
+            System.Web.Services.Description.ServiceDescription sd = System.Web.Services.Description.ServiceDescription.Read(stream);
+            String serviceName = sd.Services[0].Name;
+            System.Web.Services.Description.ServiceDescriptionImporter serviceDescriptionImporter = new System.Web.Services.Description.ServiceDescriptionImporter();
+            serviceDescriptionImporter.AddServiceDescription(sd, string.Empty, string.Empty);
+            serviceDescriptionImporter.ProtocolName = "Soap";
+
+            serviceDescriptionImporter.CodeGenerationOptions = System.Xml.Serialization.CodeGenerationOptions.GenerateProperties;
+            System.CodeDom.CodeNamespace codeNamespace = new System.CodeDom.CodeNamespace();
+            System.CodeDom.CodeCompileUnit codeCompileUnit = new System.CodeDom.CodeCompileUnit();
+            codeCompileUnit.Namespaces.Add(codeNamespace);
+            System.Web.Services.Description.ServiceDescriptionImportWarnings importWarnings = serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
+
+            if ((int)importWarnings == 0)
+            {
+                System.IO.StringWriter sw = new System.IO.StringWriter(System.Globalization.CultureInfo.CurrentCulture);
+                Microsoft.CSharp.CSharpCodeProvider CSprovider = new Microsoft.CSharp.CSharpCodeProvider();
+                CSprovider.GenerateCodeFromNamespace(codeNamespace, sw, new System.CodeDom.Compiler.CodeGeneratorOptions());
+                string[] assemblyReferences = new string[2] { "System.Web.Services.dll", "System.Xml.dll" };
+                System.CodeDom.Compiler.CompilerParameters param = new System.CodeDom.Compiler.CompilerParameters(assemblyReferences);
+                param.GenerateExecutable = false;
+                param.GenerateInMemory = true;
+                param.TreatWarningsAsErrors = false;
+                param.WarningLevel = 4;
+                System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(new System.CodeDom.Compiler.TempFileCollection());
+                results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
+                System.Reflection.Assembly assembly = results.CompiledAssembly;
+                Type service = assembly.GetType(serviceName);
+                System.Reflection.MethodInfo[] methodInfo = service.GetMethods();
+                foreach (System.Reflection.MethodInfo aMethodInfo in methodInfo)
+                {
+                    if (aMethodInfo.Name == "CheckIsPermanentAccount")
+                    {
+                        object[] args = new object[] { AccountId };
+                        Type type = service.GetType();
+                        strMethodInfo = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
+                        break;
+                    }
+                }
+            }
+            return strMethodInfo;
+        }
+    }
+}
