@@ -119,7 +119,7 @@ namespace Tests
             Assert.Throws<WebException>(() => new Publisher(url).Publish("/chat", 1));
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
             listener.Start();

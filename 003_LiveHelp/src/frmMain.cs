@@ -571,10 +571,9 @@ namespace LiveHelp
                 {
                     registryKey = localMacine.CreateSubKey(RegPath64Bit);
                 }
-                // Registry value names are not case-sensitive, so "AccountID" here is the same
-                // value that ReadRegKeyValue reads as "AccountId". SRCKey is only read, never
+                // The same value names that ReadRegKeyValue reads. SRCKey is only read, never
                 // written.
-                registryKey.SetValue("AccountID", AccountId);
+                registryKey.SetValue("AccountId", AccountId);
                 registryKey.SetValue("isTempAC", isTempAC);
             }
             catch (Exception)
