@@ -1,7 +1,6 @@
 // Stand-in for the real publish server, which can't be had here: it listens on the URL given as
 // its argument and answers each publication posted to it with that publication as it arrived.
 using System;
-using System.IO;
 using System.Net;
 using System.Threading;
 
