@@ -114,6 +114,7 @@ namespace Tests
                 ComboBox issues = Get<ComboBox>(form, "drpIssues");
                 Assert.Equal(11, issues.Items.Count);
                 Assert.Equal(0, issues.SelectedIndex);
+                Assert.Equal("--Select--", issues.Text);
                 Assert.True(issues.Visible);
                 Assert.Equal("2", Get<Label>(form, "JOINFLAG").Text);
                 Assert.Equal(new Point(604, 154), Get<PictureBox>(form, "btnConnect").Location);
@@ -145,7 +146,7 @@ namespace Tests
             Start(form =>
             {
                 WebBrowser browser = Get<WebBrowser>(form, "WB");
-                Get<ComboBox>(form, "drpIssues").SelectedIndex = 3;
+                Get<ComboBox>(form, "drpIssues").SelectedItem = "Blank Desktop";
                 Raise(Get<PictureBox>(form, "btnConnect"), "OnClick", EventArgs.Empty);
                 Assert.Equal("Connect", form.Connect);
                 Assert.Equal(new Point(200, 100), browser.Location);

@@ -86,7 +86,6 @@ namespace LiveHelp
             this.drpIssues.Location = new System.Drawing.Point(364, 159);
             this.drpIssues.Name = "drpIssues";
             this.drpIssues.Size = new System.Drawing.Size(230, 21);
-            this.drpIssues.Sorted = true;
             this.drpIssues.TabIndex = 12;
             // 
             // textBox1

@@ -230,8 +230,8 @@ namespace LiveHelp
             try
             {
                 // SelectedIndex is -1 with no selection and 0 for the first entry, so both count
-                // as not chosen. The list is Sorted, so index 0 is the first item in sorted order,
-                // not necessarily the first one added.
+                // as not chosen. The list keeps the order the items are added in, so index 0 is
+                // the "--Select--" prompt.
                 if (drpIssues.SelectedIndex <= 0)
                 {
                     MessageBox.Show("Please Select an Issue!", "selriTec LiveHelp");
