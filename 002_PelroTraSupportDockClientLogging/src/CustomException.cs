@@ -51,15 +51,16 @@ namespace PelroTra.SupportDock.Client.Logging
         public CustomException(string message, Exception exception)
             : base(message, exception)
         {
+            this.m_innerException = exception;
         }
 
         /// <summary>
-        /// Calls the parameterless base constructor, so Message is the framework's default text and
-        /// the base InnerException stays null. The extra data lives only in this class's fields.
+        /// The details become the Message and the cause the base InnerException as well, so code
+        /// that holds the object as Exception sees both.
         /// </summary>
         public CustomException(Guid m_patchMessageId, string m_clientSubsCode,  string m_type, string m_details, Exception inner_exception)
+            : base(m_details, inner_exception)
         {
-            // Stored only in the hiding field, not passed to the base class.
             this.m_innerException = inner_exception;
             this.m_clientSubsCode = m_clientSubsCode;
             this.m_patchMessageId = m_patchMessageId;
@@ -79,8 +80,7 @@ namespace PelroTra.SupportDock.Client.Logging
 
         /// <summary>
         /// Hides Exception.InnerException rather than overriding it. Code that holds the object as
-        /// Exception reads the base property instead, which the five-argument constructor leaves
-        /// null.
+        /// Exception reads the base property instead, which the constructors set to the same cause.
         /// </summary>
         public Exception InnerException
         {
@@ -150,8 +150,7 @@ namespace PelroTra.SupportDock.Client.Logging
         }
 
         /// <summary>
-        /// Forwards unchanged, so the base rules apply: default Message and the cause kept only in
-        /// the hiding InnerException.
+        /// Forwards unchanged, so the base rules apply.
         /// </summary>
         public CommandExecutionException(Guid patchMessageId, string clientSubsCode, string type, string details, Exception inner_exception)
             : base(patchMessageId, clientSubsCode, type, details, inner_exception)

@@ -42,21 +42,20 @@ namespace PelroTra.SupportDock.Client.Logging
                 customProperties = new Dictionary<string, object>();
                 loggingEntry = new LogEntry();
 
-                // Exact type match; subclasses of CustomException take the generic branch and lose
-                // their extra fields.
-                if (exception.GetType().Equals(typeof(CustomException)))
+                // CustomException and its subclasses keep their extra fields.
+                if (exception is CustomException)
                 {
                     CustomException customexception = (CustomException)exception;
                     loggingEntry.Severity = TraceEventType.Error;
                     if (customexception.InnerException != null)
                     {
-                        // The logged message comes from the inner exception, not from the
-                        // CustomException itself.
+                        // The logged message comes from the inner exception when there is one,
+                        // else from the CustomException itself.
                         loggingEntry.Message = customexception.InnerException.Message;
                     }
                     else
                     {
-                        loggingEntry.Message = "";
+                        loggingEntry.Message = customexception.Message;
                     }
                     // Only Type "Error" is also sent to the ExceptionHandling category; the
                     // comparison is case-sensitive.
@@ -82,7 +81,7 @@ namespace PelroTra.SupportDock.Client.Logging
                     }
                     else
                     {
-                        loggingEntry.ExtendedProperties.Add("StackTrace", "");
+                        loggingEntry.ExtendedProperties.Add("StackTrace", customexception.StackTrace);
                     }
                     Logger.Write(loggingEntry);
                 }

@@ -76,8 +76,9 @@ namespace PelroTra.SupportDock.Client.Logging
                     textWriter.WriteCData(log.Message);
                     textWriter.WriteEndElement();
                     // The unboxing cast throws if PatchMessageId holds anything other than a Guid;
-                    // an empty Guid is written as an empty element.
-                    if (log.ExtendedProperties["PatchMessageId"] != null && ((Guid)log.ExtendedProperties["PatchMessageId"]) != Guid.Empty)
+                    // a missing key or an empty Guid is written as an empty element, as is any
+                    // other missing key below.
+                    if (log.ExtendedProperties.ContainsKey("PatchMessageId") && log.ExtendedProperties["PatchMessageId"] != null && ((Guid)log.ExtendedProperties["PatchMessageId"]) != Guid.Empty)
                     {
                         textWriter.WriteElementString("PatchMessageId", ((Guid)log.ExtendedProperties["PatchMessageId"]).ToString());
                     }
@@ -85,7 +86,7 @@ namespace PelroTra.SupportDock.Client.Logging
                     {
                         textWriter.WriteElementString("PatchMessageId", "");
                     }
-                    if (log.ExtendedProperties["ClientSubsCode"] != null)
+                    if (log.ExtendedProperties.ContainsKey("ClientSubsCode") && log.ExtendedProperties["ClientSubsCode"] != null)
                     {
                         // The cast throws InvalidCastException if the property is not a string.
                         textWriter.WriteElementString("ClientSubsCode", (String)log.ExtendedProperties["ClientSubsCode"]);
@@ -94,7 +95,7 @@ namespace PelroTra.SupportDock.Client.Logging
                     {
                         textWriter.WriteElementString("ClientSubsCode", "");
                     }
-                    if (log.ExtendedProperties["Type"] != null)
+                    if (log.ExtendedProperties.ContainsKey("Type") && log.ExtendedProperties["Type"] != null)
                     {
                         textWriter.WriteElementString("Type", (String)log.ExtendedProperties["Type"]);
                     }
@@ -102,7 +103,7 @@ namespace PelroTra.SupportDock.Client.Logging
                     {
                         textWriter.WriteElementString("Type", "");
                     }
-                    if (log.ExtendedProperties["Details"] != null)
+                    if (log.ExtendedProperties.ContainsKey("Details") && log.ExtendedProperties["Details"] != null)
                     {
                         textWriter.WriteElementString("Details", (String)log.ExtendedProperties["Details"]);
                     }
@@ -111,7 +112,7 @@ namespace PelroTra.SupportDock.Client.Logging
                         textWriter.WriteElementString("Details", "");
                     }
                     textWriter.WriteStartElement("StackTrace");
-                    if (log.ExtendedProperties["StackTrace"] != null)
+                    if (log.ExtendedProperties.ContainsKey("StackTrace") && log.ExtendedProperties["StackTrace"] != null)
                     {
                         textWriter.WriteCData((String)log.ExtendedProperties["StackTrace"]);
                     }
