@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -16,16 +17,18 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// A scratch registry, and the account service stand-in reached as through http_proxy.
+    /// A scratch registry and trust store, and the account service stand-in reached as through
+    /// http_proxy; it answers over TLS alone.
     /// </summary>
     public class LiveHelpFixture : IDisposable
     {
-        private readonly HttpListener service;
+        private readonly TcpListener service;
         private readonly IWebProxy proxy = WebRequest.DefaultWebProxy;
 
         public LiveHelpFixture()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "LiveHelpTests-" + Guid.NewGuid()));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "LiveHelpTests-" + Guid.NewGuid()));
             int port = WebSyncCoreTests.FreePort();
             service = LHService.LHService.Start(port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);

@@ -6,7 +6,7 @@ namespace LiveHelp
         public string CreateTempAccount(string UserName, string UserPass, string AccessKey, string SRCKey)
         {
             string strMethodInfo = string.Empty;
-            String serviceDescriptionUrl = "http://services.example/LiveHelpMidService/LHService.asmx";
+            String serviceDescriptionUrl = "https://services.example/LiveHelpMidService/LHService.asmx";
 
             // Build a File DownloadRequest for the WSDL
             System.Uri uri = new System.Uri(serviceDescriptionUrl + "?WSDL");
@@ -17,6 +17,7 @@ namespace LiveHelp
 
             // Create a service description importer
             System.Web.Services.Description.ServiceDescription sd = System.Web.Services.Description.ServiceDescription.Read(stream);
+            stream.Close();
             String serviceName = sd.Services[0].Name;
             System.Web.Services.Description.ServiceDescriptionImporter serviceDescriptionImporter = new System.Web.Services.Description.ServiceDescriptionImporter();
             serviceDescriptionImporter.AddServiceDescription(sd, string.Empty, string.Empty);
@@ -60,7 +61,7 @@ namespace LiveHelp
         public string CheckIsPermanentAccount(string AccountId)
         {
             string strMethodInfo = string.Empty;
-            String serviceDescriptionUrl = "http://services.example/LiveHelpMidService/LHService.asmx";
+            String serviceDescriptionUrl = "https://services.example/LiveHelpMidService/LHService.asmx";
 
             // Build a File DownloadRequest for the WSDL
             System.Uri uri = new System.Uri(serviceDescriptionUrl + "?WSDL");
@@ -71,6 +72,7 @@ namespace LiveHelp
 
             // Create a service description importer
             System.Web.Services.Description.ServiceDescription sd = System.Web.Services.Description.ServiceDescription.Read(stream);
+            stream.Close();
             String serviceName = sd.Services[0].Name;
             System.Web.Services.Description.ServiceDescriptionImporter serviceDescriptionImporter = new System.Web.Services.Description.ServiceDescriptionImporter();
             serviceDescriptionImporter.AddServiceDescription(sd, string.Empty, string.Empty);

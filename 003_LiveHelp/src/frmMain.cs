@@ -206,13 +206,13 @@ namespace LiveHelp
                 else
                 {
                     Url = "http://services.example/remotetoolredirector/index.aspx?sessionkey=SESSIONKEY";
-                    Url = Url.Replace("SESSIONKEY", txtSessionKey.Text);
+                    Url = Url.Replace("SESSIONKEY", Uri.EscapeDataString(txtSessionKey.Text.Trim()));
                     // Join stays disabled until WB_Navigated reaches the root path or
                     // WB_DocumentCompleted finds an error marker.
                     btnJoin.Enabled = false;
                     WB.Location = new Point(200, 100);
-                    // The second argument asks for the page in a new browser window.
-                    WB.Navigate(Url, true);
+                    // The page loads in WB itself, so its events reach the handlers below.
+                    WB.Navigate(Url);
                 }
             }
             catch (Exception)
@@ -542,6 +542,7 @@ namespace LiveHelp
                     AccountId = (string)(registryKey.GetValue("AccountId"));
                     isTempAC = (string)(registryKey.GetValue("isTempAC"));
                     SRCKey = (string)(registryKey.GetValue("SRCKey"));
+                    registryKey.Close();
                 }
                 else
                 {
@@ -575,6 +576,7 @@ namespace LiveHelp
                 // written.
                 registryKey.SetValue("AccountId", AccountId);
                 registryKey.SetValue("isTempAC", isTempAC);
+                registryKey.Close();
             }
             catch (Exception)
             {
