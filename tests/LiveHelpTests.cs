@@ -46,10 +46,10 @@ namespace Tests
         private const string KeyPath = @"SOFTWARE\selriTec\pelroTra";
 
         /// <summary>
-        /// Starts LiveHelp's window on a thread of its own and runs the job on it; then ends that
+        /// Starts LiveHelp's window on a thread of its own and runs the test body on it; then ends that
         /// start as its process would end, releasing the single-instance mutex.
         /// </summary>
-        private static void Start(Action<frmMain> job)
+        private static void Start(Action<frmMain> body)
         {
             Exception error = null;
             Thread thread = new Thread(() =>
@@ -59,7 +59,7 @@ namespace Tests
                 {
                     form.Show();
                     Application.DoEvents();
-                    job(form);
+                    body(form);
                 }
                 catch (Exception e)
                 {
@@ -208,7 +208,7 @@ namespace Tests
             Start(form =>
             {
                 Button help = Get<Button>(form, "btnHelp");
-                Form popup = Get<Form>(form, "f");
+                Form popup = Get<Form>(form, "helpPage");
                 Raise(help, "OnMouseHover", EventArgs.Empty);
                 Assert.True(popup.Visible);
                 Assert.Equal(new Point(form.Left + help.Left + help.Width, form.Top + help.Top), popup.Location);
@@ -216,7 +216,7 @@ namespace Tests
                 Assert.False(popup.Visible);
 
                 PictureBox instructions = Get<PictureBox>(form, "btnInstructions");
-                popup = Get<Form>(form, "fc");
+                popup = Get<Form>(form, "clickHere");
                 Raise(instructions, "OnMouseHover", EventArgs.Empty);
                 Assert.True(popup.Visible);
                 Raise(instructions, "OnMouseLeave", EventArgs.Empty);

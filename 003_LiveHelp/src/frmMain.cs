@@ -25,10 +25,10 @@ namespace LiveHelp
            int lParam);
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
-        public string RESPONSEURLS = "";
+        public string ResponseHtml = "";
         public string ErrorMessage;
-        private frmHelpPage f = new frmHelpPage();
-        private frmClickHere fc = new frmClickHere();
+        private frmHelpPage helpPage = new frmHelpPage();
+        private frmClickHere clickHere = new frmClickHere();
         public string Connect = String.Empty;
         private string AccountId = String.Empty;
         private string SRCKey = String.Empty;
@@ -194,7 +194,7 @@ namespace LiveHelp
             int i = 0;
             string Url = "";
 
-            i = Convert.ToInt32(txtSessionKey.Text.Trim().Length);
+            i = txtSessionKey.Text.Trim().Length;
 
             try
             {
@@ -255,7 +255,7 @@ namespace LiveHelp
         {
             // Landing on the site root path ends the attempt: Join becomes usable again and the
             // browser is hidden.
-            if (e.Url.AbsolutePath.ToString() == "/")
+            if (e.Url.AbsolutePath == "/")
             {
                 btnJoin.Enabled = true;
                 WB.Visible = false;
@@ -270,42 +270,42 @@ namespace LiveHelp
             {
 
                 HtmlDocument doc = this.WB.Document;
-                RESPONSEURLS = doc.Body.OuterHtml;
+                ResponseHtml = doc.Body.OuterHtml;
 
                 // The body is upper-cased so the marker checks below ignore case. Every marker
                 // must therefore be written in upper case.
-                RESPONSEURLS = RESPONSEURLS.ToUpper();
+                ResponseHtml = ResponseHtml.ToUpper();
 
                 // The three "incorrect code" markers are tested before the two success markers.
                 // Each one re-enables Join so the user can try another key.
-                if (RESPONSEURLS.Contains("ENTER SESSION CODE"))
+                if (ResponseHtml.Contains("ENTER SESSION CODE"))
                 {
                     System.Windows.Forms.MessageBox.Show("Incorrect session code!", "selriTec LiveHelp");
                     btnJoin.Enabled = true;
                     return;
                 }
 
-                if (RESPONSEURLS.Contains("THE SESSION KEY"))
+                if (ResponseHtml.Contains("THE SESSION KEY"))
                 {
                     System.Windows.Forms.MessageBox.Show("Incorrect session code!", "selriTec LiveHelp");
                     btnJoin.Enabled = true;
                     return;
                 }
 
-                if (RESPONSEURLS.Contains("ENTER YOUR 6-DIGIT CODE:"))
+                if (ResponseHtml.Contains("ENTER YOUR 6-DIGIT CODE:"))
                 {
                     System.Windows.Forms.MessageBox.Show("Incorrect session code!", "selriTec LiveHelp");
                     btnJoin.Enabled = true;
                     return;
                 }
 
-                if (RESPONSEURLS.Contains("A REPRESENTATIVE FROM THIS WEBSITE"))
+                if (ResponseHtml.Contains("A REPRESENTATIVE FROM THIS WEBSITE"))
                 {
                     btnInstructions.Visible = false;
                     WB.Visible = true;
                     return;
                 }
-                if (RESPONSEURLS.Contains("WOULD YOU LIKE TO START A SUPPORT SESSION"))
+                if (ResponseHtml.Contains("WOULD YOU LIKE TO START A SUPPORT SESSION"))
                 {
                     btnInstructions.Visible = false;
                     WB.Visible = true;
@@ -326,22 +326,22 @@ namespace LiveHelp
 
         private void btnHelp_MouseLeave(object sender, EventArgs e)
         {
-            f.Hide();
+            helpPage.Hide();
         }
 
         private void btnInstructions_MouseHover(object sender, EventArgs e)
         {
             // The form is borderless, so its Top/Left is also the client origin. Adding the
             // control offsets places the popup just right of the button in screen coordinates.
-            fc.Top = (this.Top) + btnInstructions.Top;
-            fc.Left = (this.Left) + btnInstructions.Left + btnInstructions.Width;
-            fc.Show();
+            clickHere.Top = this.Top + btnInstructions.Top;
+            clickHere.Left = this.Left + btnInstructions.Left + btnInstructions.Width;
+            clickHere.Show();
         }
 
         private void btnInstructions_MouseLeave(object sender, EventArgs e)
         {
             btnInstructions.Cursor = Cursors.Default;
-            fc.Hide();
+            clickHere.Hide();
         }
 
         private void btnJoinRemote_Click(object sender, EventArgs e)
@@ -450,10 +450,10 @@ namespace LiveHelp
             }
            
             // Showing and then hiding forces the popup forms to create their windows now.
-            fc.Show();
-            fc.Hide();
-            f.Show();
-            f.Hide();
+            clickHere.Show();
+            clickHere.Hide();
+            helpPage.Show();
+            helpPage.Hide();
             int screenWidth, screenHeight, left, top;
             screenWidth = SystemInformation.PrimaryMonitorSize.Width;
             screenHeight = SystemInformation.PrimaryMonitorSize.Height;
@@ -507,7 +507,7 @@ namespace LiveHelp
                 // redirected to Wow6432Node, so both registry paths reach the same key. Only the
                 // first three characters are compared, without regard to case. A missing variable
                 // also counts as 32.
-                return Convert.ToString(string.IsNullOrEmpty(osArc) || String.Compare(osArc, 0, "x86", 0, 3, true) == 0 ? 32 : 64);
+                return string.IsNullOrEmpty(osArc) || String.Compare(osArc, 0, "x86", 0, 3, true) == 0 ? Windows32 : Windows64;
             }
             catch (Exception)
             {
@@ -523,15 +523,15 @@ namespace LiveHelp
 
             try
             {
-                RegistryKey localMacine = Registry.LocalMachine;
+                RegistryKey localMachine = Registry.LocalMachine;
                 RegistryKey registryKey = null;
                 if (OSbit == Windows32)
                 {
-                    registryKey = localMacine.OpenSubKey(RegPath32Bit);
+                    registryKey = localMachine.OpenSubKey(RegPath32Bit);
                 }
                 else if (OSbit == Windows64)
                 {
-                    registryKey = localMacine.OpenSubKey(RegPath64Bit);
+                    registryKey = localMachine.OpenSubKey(RegPath64Bit);
                 }
 
                 if (null != registryKey)
@@ -560,17 +560,17 @@ namespace LiveHelp
         {
             try
             {
-                RegistryKey localMacine = Registry.LocalMachine;
+                RegistryKey localMachine = Registry.LocalMachine;
                 RegistryKey registryKey = null;
                 if (OSbit == Windows32)
                 {
                     // CreateSubKey opens the key or creates it. Writing under HKLM needs
                     // administrative rights, and any failure is dropped by the catch.
-                    registryKey = localMacine.CreateSubKey(RegPath32Bit);
+                    registryKey = localMachine.CreateSubKey(RegPath32Bit);
                 }
                 else if (OSbit == Windows64)
                 {
-                    registryKey = localMacine.CreateSubKey(RegPath64Bit);
+                    registryKey = localMachine.CreateSubKey(RegPath64Bit);
                 }
                 // The same value names that ReadRegKeyValue reads. SRCKey is only read, never
                 // written.
@@ -586,9 +586,9 @@ namespace LiveHelp
 
         private void ShowHelp()
         {
-            f.Top = (this.Top) + btnHelp.Top;
-            f.Left = (this.Left) + btnHelp.Left + btnHelp.Width;
-            f.Show();
+            helpPage.Top = this.Top + btnHelp.Top;
+            helpPage.Left = this.Left + btnHelp.Left + btnHelp.Width;
+            helpPage.Show();
         }
     }
 }
