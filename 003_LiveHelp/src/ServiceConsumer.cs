@@ -5,7 +5,7 @@ namespace LiveHelp
     {
         public string CreateTempAccount(string UserName, string UserPass, string AccessKey, string SRCKey)
         {
-            string strMethodInfo = string.Empty;
+            string methodResult = string.Empty;
             String serviceDescriptionUrl = "https://services.example/LiveHelpMidService/LHService.asmx";
 
             // Build a File DownloadRequest for the WSDL
@@ -29,7 +29,7 @@ namespace LiveHelp
             codeCompileUnit.Namespaces.Add(codeNamespace);
             System.Web.Services.Description.ServiceDescriptionImportWarnings importWarnings = serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
 
-            if ((int)importWarnings == 0)
+            if (importWarnings == 0)
             {
                 System.IO.StringWriter sw = new System.IO.StringWriter(System.Globalization.CultureInfo.CurrentCulture);
                 Microsoft.CSharp.CSharpCodeProvider CSprovider = new Microsoft.CSharp.CSharpCodeProvider();
@@ -40,8 +40,7 @@ namespace LiveHelp
                 param.GenerateInMemory = true;
                 param.TreatWarningsAsErrors = false;
                 param.WarningLevel = 4;
-                System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(new System.CodeDom.Compiler.TempFileCollection());
-                results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
+                System.CodeDom.Compiler.CompilerResults results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
                 System.Reflection.Assembly assembly = results.CompiledAssembly;
                 Type service = assembly.GetType(serviceName);
                 System.Reflection.MethodInfo[] methodInfo = service.GetMethods();
@@ -50,17 +49,16 @@ namespace LiveHelp
                     if (aMethodInfo.Name == "CreateTempAccount")
                     {
                         object[] args = new object[] { UserName , UserPass , AccessKey , SRCKey };
-                        Type type = service.GetType();
-                        strMethodInfo = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
+                        methodResult = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
                         break;
                     }
                 }
             }
-            return strMethodInfo;
+            return methodResult;
         }
         public string CheckIsPermanentAccount(string AccountId)
         {
-            string strMethodInfo = string.Empty;
+            string methodResult = string.Empty;
             String serviceDescriptionUrl = "https://services.example/LiveHelpMidService/LHService.asmx";
 
             // Build a File DownloadRequest for the WSDL
@@ -84,7 +82,7 @@ namespace LiveHelp
             codeCompileUnit.Namespaces.Add(codeNamespace);
             System.Web.Services.Description.ServiceDescriptionImportWarnings importWarnings = serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
 
-            if ((int)importWarnings == 0)
+            if (importWarnings == 0)
             {
                 System.IO.StringWriter sw = new System.IO.StringWriter(System.Globalization.CultureInfo.CurrentCulture);
                 Microsoft.CSharp.CSharpCodeProvider CSprovider = new Microsoft.CSharp.CSharpCodeProvider();
@@ -95,8 +93,7 @@ namespace LiveHelp
                 param.GenerateInMemory = true;
                 param.TreatWarningsAsErrors = false;
                 param.WarningLevel = 4;
-                System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(new System.CodeDom.Compiler.TempFileCollection());
-                results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
+                System.CodeDom.Compiler.CompilerResults results = CSprovider.CompileAssemblyFromDom(param, new[] { codeCompileUnit });
                 System.Reflection.Assembly assembly = results.CompiledAssembly;
                 Type service = assembly.GetType(serviceName);
                 System.Reflection.MethodInfo[] methodInfo = service.GetMethods();
@@ -105,13 +102,12 @@ namespace LiveHelp
                     if (aMethodInfo.Name == "CheckIsPermanentAccount")
                     {
                         object[] args = new object[] { AccountId };
-                        Type type = service.GetType();
-                        strMethodInfo = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
+                        methodResult = (string)aMethodInfo.Invoke(Activator.CreateInstance(service), args);
                         break;
                     }
                 }
             }
-            return strMethodInfo;
+            return methodResult;
         }
     }
 }
