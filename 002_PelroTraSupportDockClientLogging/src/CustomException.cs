@@ -58,14 +58,14 @@ namespace PelroTra.SupportDock.Client.Logging
         /// The details become the Message and the cause the base InnerException as well, so code
         /// that holds the object as Exception sees both.
         /// </summary>
-        public CustomException(Guid m_patchMessageId, string m_clientSubsCode,  string m_type, string m_details, Exception inner_exception)
-            : base(m_details, inner_exception)
+        public CustomException(Guid patchMessageId, string clientSubsCode,  string type, string details, Exception inner_exception)
+            : base(details, inner_exception)
         {
             this.m_innerException = inner_exception;
-            this.m_clientSubsCode = m_clientSubsCode;
-            this.m_patchMessageId = m_patchMessageId;
-            this.m_type = m_type;
-            this.m_details = m_details;
+            this.m_clientSubsCode = clientSubsCode;
+            this.m_patchMessageId = patchMessageId;
+            this.m_type = type;
+            this.m_details = details;
         }
 
         /// <summary>
