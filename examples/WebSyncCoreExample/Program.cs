@@ -4,7 +4,7 @@ using VALMEBEX.WebSync.Core;
 namespace WebSyncCoreExample
 {
     /// <summary>
-    /// Uses each job of the library once and prints what comes back. The argument is the URL of a
+    /// Uses each feature of the library once and prints what comes back. The argument is the URL of a
     /// publish server, such as the stand-in in stubs/PublishServer.
     /// </summary>
     public static class Program
