@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Enterprise Library's Common block, which the package registry here does
-// not serve: only the attribute that the 002 plug-ins are marked with.
+// not serve: only the attribute that the logging plug-ins are marked with.
 using System;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Enterprise Library's Exception Handling block, which the package
-// registry here does not serve: the handler interface and the configuration type that the 002
+// registry here does not serve: the handler interface and the configuration type that the logging
 // handler names. The host creates the handler and hands it exceptions.
 using System;
 
